@@ -8,10 +8,6 @@ using Newtonsoft.Json.Linq;
 
 namespace MeldeFen
 {
-    public delegate void SourceEventHandler(SourceEventArgs e);
-    public delegate void DeviceEventHandler(DeviceEventArgs e);
-    public delegate void LengthEventHandler(LengthEventArgs e);
-    public delegate void EncoderEventHandler(EncoderEventArgs e);
 
     public class NDIEncode
     {
