@@ -293,13 +293,11 @@ namespace UserModule_MELDEFEN_ENCODER_SETUP
         /***************************** SCREEN SAVER EVENTS **************************/
         private object MELDEFENSCREENSAVER_OnPush_12(object eventInfo)
         {
-            return RunEvent(eventInfo, () => ENCODER.SetString("ScreenSaver", "MeldeFenSS"));
+            return RunEvent(eventInfo, () => ENCODER.SetString("ScreenSaverMode", "MeldeFenSS"));
         }
 
         private object BLACKSCREENSAVER_OnPush_13(object eventInfo)
         {
-            // This one uses the key "ScreenSaverMode", while the MeldeFen screen saver button uses
-            // "ScreenSaver".
             return RunEvent(eventInfo, () => ENCODER.SetString("ScreenSaverMode", "BlackSS"));
         }
 
@@ -388,9 +386,9 @@ namespace UserModule_MELDEFEN_ENCODER_SETUP
                 // "10bit". UPDATECOLORDEPTH maps it back the other way.
                 switch (COLORDEPTH.UshortValue)
                 {
-                    case 8: ENCODER.SetString("ColorDepth", "8bit"); break;
-                    case 10: ENCODER.SetString("ColorDepth", "10bit"); break;
-                    case 12: ENCODER.SetString("ColorDepth", "12bit"); break;
+                    case 8: ENCODER.SetString("ColorBitDepth", "8bit"); break;
+                    case 10: ENCODER.SetString("ColorBitDepth", "10bit"); break;
+                    case 12: ENCODER.SetString("ColorBitDepth", "12bit"); break;
                 }
             });
         }
@@ -439,9 +437,10 @@ namespace UserModule_MELDEFEN_ENCODER_SETUP
                 // ObjectFinallyHandler in the finally block below.
                 SplusSimplSharpDelegateThreadStartCode();
 
-                // Plain values are copied straight across. STREAMOFF_FB is never set here, so only
-                // STREAMON_FB tracks the stream state.
+                // Plain values are copied straight across. STREAMOFF_FB is the opposite of
+                // STREAMON_FB.
                 STREAMON_FB.Value = ENCODERUPDATEEVENTARGS.StreamToNetwork;
+                STREAMOFF_FB.Value = (ushort)(1 - ENCODERUPDATEEVENTARGS.StreamToNetwork);
                 LOOPTALLY_FB.Value = ENCODERUPDATEEVENTARGS.LoopTally;
                 VIDEOSAMPLERATE_FB.Value = ENCODERUPDATEEVENTARGS.VideoSampleRate;
                 BANDWIDTHSELECT_FB.Value = ENCODERUPDATEEVENTARGS.BandwidthSelect;

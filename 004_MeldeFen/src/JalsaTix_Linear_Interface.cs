@@ -58,8 +58,8 @@ namespace MeldeFen
             // Keys in this list may be set only through SetIntValue, and the ones in the next list
             // only through SetStringValue. SetEncoderData sends a configuration only once every
             // key in both lists has a value.
-            ValidIntKeys = new List<string>() { "ChNum", "VideoSampleRate", "ColorBitDepth", "BandwidthSelect" };
-            ValidStringKeys = new List<string>() { "BandwidthMode", "NDIAudio", "ScreenSaverMode", "VideoCSC", "VideoFormat", "StreamName", "NDIGroupName", "GenLock", "StreamToNetwork", "LoopTally", "TallyMode", "NDIGroup" };
+            ValidIntKeys = new List<string>() { "ChNum", "VideoSampleRate", "BandwidthSelect" };
+            ValidStringKeys = new List<string>() { "BandwidthMode", "ColorBitDepth", "NDIAudio", "ScreenSaverMode", "VideoCSC", "VideoFormat", "StreamName", "NDIGroupName", "GenLock", "StreamToNetwork", "LoopTally", "TallyMode", "NDIGroup" };
             _encoderData = new Dictionary<string, string>();
 
         }
@@ -173,11 +173,12 @@ namespace MeldeFen
                     VideoSampleRate = int.Parse(_encoderData["VideoSampleRate"])
                 };
 
-                // The serialized JSON is only printed. Subscribers get the NDIEncode object
+                // The serialized JSON is sent to the device. Subscribers get the NDIEncode object
                 // itself, not this string.
                 string strData = JsonConvert.SerializeObject(encoder);
 
                 CrestronConsole.PrintLine("JSON: {0}", strData);
+                Transport.SendCommand("encodesetup", strData);
 
                 if (UpdateEncoder != null)
                     UpdateEncoder(new EncoderEventArgs(encoder));
