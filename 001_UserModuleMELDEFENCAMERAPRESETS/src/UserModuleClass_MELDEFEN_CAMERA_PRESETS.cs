@@ -1805,6 +1805,8 @@ namespace UserModule_MELDEFEN_CAMERA_PRESETS
                 // passes INSTANCENAME, which holds at most 32 ASCII characters (see
                 // LogosSplusInitialize).
                 INSTANCENAME.UpdateValue(GetSymbolInstanceName());
+                // PRESET_FB follows the preset the camera object saved or recalled.
+                CAMERA.UpdatePreset = new MeldeFen.SelvoTor.PresetFunction(UPDATESTATE);
                 context.SourceCodeLine = 598;
                 // Starts disabled whatever the ENABLE input holds at startup. ENABLED only goes
                 // high after the next push.

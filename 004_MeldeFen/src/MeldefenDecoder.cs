@@ -77,6 +77,10 @@ namespace MeldeFen
 
             CrestronConsole.PrintLine("name: {0}, addr: {1}", device.name, device.address);
 
+            // Remembered so that an empty connectTo reply can still report which source was asked
+            // for.
+            LastDevice = device.name;
+
             var connectToPayload = new JObject(new JProperty("sourceName", device.name)).ToString();
             var connectToResp = Transport.SendCommand("connectTo", connectToPayload);
 
@@ -173,7 +177,7 @@ namespace MeldeFen
                         if (UpdateSource != null)
                         {
                             // An empty reply object falls back to the last name given to
-                            // NameSelect; Select does not update that name.
+                            // Select or NameSelect.
                             string addr = resp.Count > 0 ? (string)resp["sourceName"] : LastDevice;
                             UpdateSource(new SourceEventArgs(instance, addr));
                         }

@@ -257,6 +257,8 @@ namespace MeldeFen
                     // we have some problem, look at http://en.wikipedia.org/wiki/List_of_HTTP_status_codes
                     CrestronConsole.PrintLine(@"HTTP call returned an error. CODE: {0}", response.Code);
                 }
+                if (_feedbackFunction != null)
+                    _feedbackFunction(response.ContentString);
                 // Stop Ongoing Threads and Dispose < connection Const>
                 Client.Abort();
                 return response;

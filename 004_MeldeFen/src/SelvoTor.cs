@@ -21,13 +21,19 @@ namespace MeldeFen
         /// Names are matched exactly and case-sensitively by ColorMatrix, so a type is sent only if
         /// it is spelled as listed here.
         /// </summary>
-        private List<String> _validColorMatrix = new List<String> { "BlueGain", "BlueHue", "CynaGain", "CyanHue", "GreenGain", "GreeenHue", "MagentaGain", "MagentaHue", "RedGain", "RedHue", "YellowGain", "YellowHue" };
+        private List<String> _validColorMatrix = new List<String> { "BlueGain", "BlueHue", "CyanGain", "CyanHue", "GreenGain", "GreenHue", "MagentaGain", "MagentaHue", "RedGain", "RedHue", "YellowGain", "YellowHue" };
 
         /// <summary>
         /// Upper bound for ExposureGainLevel; it starts at 15 and follows the last GainLimit that
         /// passed the 4 to 15 check.
         /// </summary>
         private int _gainLimit = 15;
+
+        /// <summary>
+        /// Called with the preset number after SavePreset or RecallPreset sends it.
+        /// </summary>
+        public delegate void PresetFunction(ushort preset);
+        public PresetFunction UpdatePreset { get; set; }
 
         public void init(string ip, ushort port, ushort ptzport)  {
             // Every part shares this one transport, so its feedback handler sees replies for
@@ -369,6 +375,8 @@ namespace MeldeFen
             else
             {
                 Camera.SavePreset(value);
+                if (UpdatePreset != null)
+                    UpdatePreset(value);
             }
         }
 
@@ -381,6 +389,8 @@ namespace MeldeFen
             else
             {
                 Camera.RecallPreset(value);
+                if (UpdatePreset != null)
+                    UpdatePreset(value);
             }
         }
 

@@ -69,6 +69,8 @@ namespace MeldeFen.Tests
         [InlineData("SHUTTER_SPEED 20", "/meldefenexpsetup", "{\"ShutterSpeed\":\"20\"}", false)]
         [InlineData("BLUE_GAIN 12", "/meldefencmsetup", "{\"BlueGain\":12}", false)]
         [InlineData("HUE_PHASE 200", "/meldefencmsetup", "{\"HuePhase\":200}", false)]
+        [InlineData("CYAN_GAIN 20", "/meldefencmsetup", "{\"CyanGain\":20}", false)]
+        [InlineData("GREEN_HUE 30", "/meldefencmsetup", "{\"GreenHue\":30}", false)]
         public void C4_to_C10_EachSettingReachesItsEndpoint(string line, string path, string body, bool ptz)
         {
             using (var rig = Camera())
@@ -116,6 +118,26 @@ namespace MeldeFen.Tests
                 rig.Apply("GAIN_LEVEL 9");
                 rig.Apply("GAIN_LEVEL 8");
                 Assert.Equal(new[] { rig.Request("POST", "/meldefenexpsetup", "{\"GainLimit\":\"8\"}"), rig.Request("POST", "/meldefenexpsetup", "{\"GainLevel\":\"8\"}") }, rig.Received);
+            }
+        }
+
+        [Fact]
+        public void C11_PresetsAreSavedAndRecalledAndTheFeedbackFollows()
+        {
+            using (var rig = Camera())
+            {
+                rig.Apply("PRESET 4");
+                rig.Apply("PRESET_SAVE pulse");
+                Assert.Equal("4", rig.Out("PRESET_FB"));
+                rig.Apply("PRESET 9");
+                rig.Apply("PRESET_LOAD pulse");
+                Assert.Equal("9", rig.Out("PRESET_FB"));
+                rig.Apply("PRESET 10");
+                rig.Apply("PRESET_SAVE pulse");
+                rig.Apply("PRESET 0");
+                rig.Apply("PRESET_LOAD pulse");
+                Assert.Equal("9", rig.Out("PRESET_FB"));
+                Assert.Equal(new[] { rig.Request("POST", "/save", "{\"Preset\":\"Preset-4\"}"), rig.Request("POST", "/recall", "{\"Preset\":\"Preset-9\"}") }, rig.Received);
             }
         }
 

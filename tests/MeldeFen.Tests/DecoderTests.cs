@@ -76,6 +76,7 @@ namespace MeldeFen.Tests
                 rig.Apply("SELECTION 1");
                 Assert.Equal(rig.Request("POST", "/connectTo", "{\"sourceName\":\"LOBBY (Screen)\"}"), rig.Received[2]);
                 Assert.Equal("1", rig.Out("SELECTION_FB"));
+                Assert.Equal("LOBBY (Screen)", rig.Out("CURRENTNAME"));
             }
         }
 
