@@ -33,7 +33,7 @@ namespace Crestron.Logos.SplusObjects
         public string Name;
         protected Signal(SplusObject owner) { Owner = owner; }
 
-        protected void Raise(List<InputChangeHandlerWrapper> handlers)
+        internal static void Raise(List<InputChangeHandlerWrapper> handlers)
         {
             foreach (var wrapper in handlers) wrapper.Handler(new SignalEventArgs());
         }
@@ -70,10 +70,13 @@ namespace Crestron.Logos.SplusObjects
         }
     }
 
-    public class DigitalOutput : Signal
+    /// <summary>
+    /// A digital or analog output: a change of value is reported to the host.
+    /// </summary>
+    public abstract class UShortOutput : Signal
     {
         ushort _value;
-        public DigitalOutput(uint index, SplusObject owner) : base(owner) { }
+        protected UShortOutput(SplusObject owner) : base(owner) { }
         public ushort Value
         {
             get { return _value; }
@@ -81,15 +84,14 @@ namespace Crestron.Logos.SplusObjects
         }
     }
 
-    public class AnalogOutput : Signal
+    public class DigitalOutput : UShortOutput
     {
-        ushort _value;
+        public DigitalOutput(uint index, SplusObject owner) : base(owner) { }
+    }
+
+    public class AnalogOutput : UShortOutput
+    {
         public AnalogOutput(uint index, SplusObject owner) : base(owner) { }
-        public ushort Value
-        {
-            get { return _value; }
-            set { if (value != _value) { _value = value; Owner.OutputChanged(Name, value.ToString()); } }
-        }
     }
 
     public class UShortParameter : Signal
@@ -158,7 +160,7 @@ namespace Crestron.Logos.SplusObjects
         public void Set(string value)
         {
             UpdateValue(value);
-            foreach (var wrapper in OnSerialChange) wrapper.Handler(new SignalEventArgs());
+            Signal.Raise(OnSerialChange);
         }
     }
 
