@@ -216,8 +216,6 @@ namespace Crestron.Logos.SplusObjects
     {
         internal Timer Timer;
         internal List<Wait> List;
-        public readonly string Name;
-        internal Wait(string name) { Name = name; }
 
         public void RemoveFromList()
         {
@@ -286,7 +284,7 @@ namespace Crestron.Logos.SplusObjects
         /// </summary>
         protected void CreateWait(string name, int hundredths, WaitFunction callback)
         {
-            var wait = new Wait(name) { List = _waits };
+            var wait = new Wait { List = _waits };
             lock (_waits) _waits.Add(wait);
             wait.Timer = new Timer(state => callback(wait), null, hundredths * 10, Timeout.Infinite);
         }

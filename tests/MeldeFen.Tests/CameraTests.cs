@@ -94,7 +94,8 @@ namespace MeldeFen.Tests
                 "IRIS_LEVEL 0 y", "IRIS_LEVEL 4 n", "IRIS_LEVEL 5 y", "IRIS_LEVEL 17 y", "IRIS_LEVEL 18 n",
                 "SHUTTER_SPEED 33 y", "SHUTTER_SPEED 34 n",
                 "GAIN_LIMIT 4 y", "GAIN_LIMIT 15 y", "GAIN_LIMIT 3 n", "GAIN_LIMIT 16 n",
-                "YELLOW_HUE 64 y", "YELLOW_HUE 65 n", "COLOR_GAIN 255 y", "COLOR_GAIN 256 n"
+                "YELLOW_HUE 64 y", "YELLOW_HUE 65 n", "COLOR_GAIN 255 y", "COLOR_GAIN 256 n",
+                "HUE_PHASE 255 y", "HUE_PHASE 256 n"
             };
             using (var rig = Camera())
             {
