@@ -34,11 +34,11 @@ namespace MeldeFen.Tests
                     Assert.Equal(rig.Request("POST", "/meldefenptz", "{\"PanTilt\":\"" + direction + "\"}", ptz: true), rig.Received[rig.Received.Count - 1]);
                 }
                 var stop = rig.Request("POST", "/meldefenptz", "{\"PanTilt\":\"stop\"}", ptz: true);
-                rig.Apply("PANTILT_DOWNRIGHT 0");
-                Assert.DoesNotContain(stop, rig.Received);
-                Assert.InRange(rig.WaitFor(stop), 100, 5000);
                 rig.Apply("PANTILT_STOP 1");
-                Assert.InRange(rig.WaitFor(stop, 2), 0, 50);
+                Assert.Equal(stop, rig.Received[8]);
+                rig.Apply("PANTILT_DOWNRIGHT 0");
+                Assert.Equal(9, rig.Received.Count);
+                Assert.InRange(rig.WaitFor(stop, 2), 100, 5000);
             }
         }
 
