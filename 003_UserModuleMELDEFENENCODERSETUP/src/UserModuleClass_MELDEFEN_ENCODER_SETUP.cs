@@ -239,7 +239,7 @@ namespace UserModule_MELDEFEN_ENCODER_SETUP
 
         private object UPDATE_OnPush_2(object eventInfo)
         {
-            return RunEvent(eventInfo, () => ENCODER.EncoderUpdate());
+            return RunEvent(eventInfo, () => ENCODER.EncoderUpdate(INSTANCENAME.ToString()));
         }
 
         /***************************** STREAM EVENTS **************************/
@@ -361,7 +361,7 @@ namespace UserModule_MELDEFEN_ENCODER_SETUP
         /***************************** DIGITAL RELEASES **************************/
         private object STREAMON_OnRelease_25(object eventInfo)
         {
-            return RunEvent(eventInfo, () => ENCODER.EncoderUpdate());
+            return RunEvent(eventInfo, () => ENCODER.EncoderUpdate(INSTANCENAME.ToString()));
         }
 
         /***************************** ANALOG EVENTS **************************/
@@ -437,6 +437,10 @@ namespace UserModule_MELDEFEN_ENCODER_SETUP
                 // ObjectFinallyHandler in the finally block below.
                 SplusSimplSharpDelegateThreadStartCode();
 
+                // The event is static, so every instance receives every update; only the ones
+                // asked for by this instance are applied.
+                if (ENCODERUPDATEEVENTARGS.ID != INSTANCENAME) return;
+
                 // Plain values are copied straight across. STREAMOFF_FB is the opposite of
                 // STREAMON_FB.
                 STREAMON_FB.Value = ENCODERUPDATEEVENTARGS.StreamToNetwork;
@@ -490,9 +494,9 @@ namespace UserModule_MELDEFEN_ENCODER_SETUP
                         // one lock.
                         g_criticalSection.Enter();
                         // The handler is added to a static event shared by every instance of this
-                        // module. So each module receives every update the event raises, not just
-                        // updates for its own encoder. The static critical section makes the +=
-                        // run one instance at a time.
+                        // module. So each module receives every update the event raises, and
+                        // ONUPDATEENCODER keeps only its own. The static critical section makes
+                        // the += run one instance at a time.
                         MeldefenEncoder.UpdateEncoder += new EncoderEventHandler(ONUPDATEENCODER);
                     }
                     finally

@@ -123,7 +123,7 @@ namespace MeldeFen
             }
         }
 
-        public void SetEncoderData()
+        public void SetEncoderData(string instance)
         {
             IEnumerable<string> allKeys = ValidIntKeys.Concat(ValidStringKeys);
 
@@ -181,7 +181,7 @@ namespace MeldeFen
                 Transport.SendCommand("encodesetup", strData);
 
                 if (UpdateEncoder != null)
-                    UpdateEncoder(new EncoderEventArgs(encoder));
+                    UpdateEncoder(new EncoderEventArgs(encoder) { ID = instance });
             }
         }
 
@@ -269,7 +269,7 @@ namespace MeldeFen
                         _encoderData["VideoSampleRate"] = encoder.VideoSampleRate;
 
                         if (UpdateEncoder != null)
-                            UpdateEncoder(new EncoderEventArgs(encoder));
+                            UpdateEncoder(new EncoderEventArgs(encoder) { ID = instance });
 
                         break;
 

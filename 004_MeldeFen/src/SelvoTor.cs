@@ -77,9 +77,9 @@ namespace MeldeFen
             Encoder.GetEncoderSetup(instance, "encodesetup");
         }
         
-        public void EncoderUpdate()
+        public void EncoderUpdate(string instance)
         {
-            Encoder.SetEncoderData();
+            Encoder.SetEncoderData(instance);
         }
 
         public void Search(string instance, string text)

@@ -59,6 +59,11 @@ namespace MeldeFen
             VideoSampleRate = (ushort)data.VideoSampleRate;
         }
 
+        /// <summary>
+        /// The instance name the update was asked for, so a module applies only its own.
+        /// </summary>
+        public string ID { get; set; }
+
         public string BandwidthMode { get; set; }
 
         public ushort BandwidthSelect { get; set; }

@@ -14,6 +14,7 @@ namespace MeldeFen.Tests
         public void E1_EnableShowsTheDeviceSettings()
         {
             using (var rig = Encoder())
+            using (var other = Encoder())
             {
                 rig.Device.Encoder["LoopTally"] = "LoopTallyEn";
                 rig.Device.Encoder["NDIGroup"] = "NDIGroupEn";
@@ -30,6 +31,8 @@ namespace MeldeFen.Tests
                     Assert.Equal(item, item.Split(' ')[0] + " " + (rig.Out(item.Split(' ')[0]) ?? "0"));
                 rig.Apply("ENABLE 0");
                 Assert.Equal("0", rig.Out("ENABLE_FB"));
+                // Another instance, on another encoder, keeps its own feedback.
+                Assert.Null(other.Out("STREAMNAME_FB"));
             }
         }
 
