@@ -246,7 +246,7 @@ namespace MeldeFen
             }
             else
             {
-                Camera.ExposureNumber(instance, "ExpCompEn", value);
+                Camera.ExposureNumber(instance, "ExpCompLevel", value);
             }
         }
 

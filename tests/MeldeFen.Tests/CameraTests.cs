@@ -67,6 +67,7 @@ namespace MeldeFen.Tests
         [InlineData("GAMMA_OFFSET 7", "/meldefenadvancesetup", "{\"GammaOffset\":\"7\"}", false)]
         [InlineData("SLOW_SHUTTER_ON 1", "/meldefenexpsetup", "{\"SlowShutterEn\":\"On\"}", false)]
         [InlineData("SHUTTER_SPEED 20", "/meldefenexpsetup", "{\"ShutterSpeed\":\"20\"}", false)]
+        [InlineData("EXPOSURE_COMPENSATION_LEVEL 7", "/meldefenexpsetup", "{\"ExpCompLevel\":\"7\"}", false)]
         [InlineData("BLUE_GAIN 12", "/meldefencmsetup", "{\"BlueGain\":12}", false)]
         [InlineData("HUE_PHASE 200", "/meldefencmsetup", "{\"HuePhase\":200}", false)]
         [InlineData("CYAN_GAIN 20", "/meldefencmsetup", "{\"CyanGain\":20}", false)]
