@@ -10,7 +10,7 @@ namespace MeldeFen
 
         /// <summary>
         /// Builds a complete raw HTTP/1.1 POST request as one string. Content-Length is the body's
-        /// character count, which matches its byte count only for ASCII text.
+        /// UTF-8 byte count, the encoding the transport sends it in.
         /// </summary>
         public MeldefenCommand(string endpoint, string body, string host, ushort port)
         {
@@ -24,7 +24,7 @@ namespace MeldeFen
             builder.Append(string.Format("Content-Type: application/json\r\n"));
             // The blank line after this header ends the headers; the body must follow right after
             // it.
-            builder.Append(string.Format("Content-Length: {0}\r\n\r\n", body.Length));
+            builder.Append(string.Format("Content-Length: {0}\r\n\r\n", Encoding.UTF8.GetByteCount(body)));
             builder.Append(body);
 
             Packet = builder.ToString();

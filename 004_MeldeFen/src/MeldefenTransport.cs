@@ -135,7 +135,7 @@ namespace MeldeFen
             {
                 CrestronConsole.PrintLine("Connected - sending packet");
                 // send 
-                byte[] bytesToSend = System.Text.Encoding.ASCII.GetBytes(httpPacket.ToString());
+                byte[] bytesToSend = System.Text.Encoding.UTF8.GetBytes(httpPacket.ToString());
                 var sendError = client.SendData(bytesToSend, bytesToSend.Length);
                 CrestronConsole.PrintLine("CONN_ERR: {0}", sendError);
             }
@@ -166,6 +166,7 @@ namespace MeldeFen
             catch (Exception e)
             {
                 CrestronConsole.PrintLine("RECV_DATA_ERR: {0}", e.Message);
+                client.DisconnectFromServer();
             }
 
             // Sending the next queued packet from here keeps TCP messages in order, one connection

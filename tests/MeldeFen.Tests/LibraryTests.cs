@@ -1,3 +1,6 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace MeldeFen.Tests
@@ -34,14 +37,23 @@ namespace MeldeFen.Tests
         {
             using (var rig = new Rig("Lib"))
             {
+                // A peer that takes the first message and resets the connection instead of replying
+                // must not stall the queue.
+                var resetting = new TcpListener(IPAddress.Loopback, 0);
+                resetting.Start();
+                Task.Run(() => { var socket = resetting.AcceptSocket(); socket.Receive(new byte[1024]); socket.LingerState = new LingerOption(true, 0); socket.Close(); });
                 var transport = new MeldeFenTransport("127.0.0.1", (ushort)rig.ControlPort);
+                transport.SendTCP("meldefenptz", "{}", (ushort)((IPEndPoint)resetting.LocalEndpoint).Port);
                 for (int i = 1; i <= 3; i++) transport.SendTCP("meldefenptz", "{\"Preset\":" + i + "}", (ushort)rig.PtzPort);
-                rig.WaitFor(rig.Request("POST", "/meldefenptz", "{\"Preset\":3}", ptz: true));
+                transport.SendTCP("meldefenptz", "{\"Name\":\"Z\u00fcrich\"}", (ushort)rig.PtzPort);
+                rig.WaitFor(rig.Request("POST", "/meldefenptz", "{\"Name\":\"Z\u00fcrich\"}", ptz: true));
+                resetting.Stop();
                 Assert.Equal(new[]
                 {
                     rig.Request("POST", "/meldefenptz", "{\"Preset\":1}", ptz: true),
                     rig.Request("POST", "/meldefenptz", "{\"Preset\":2}", ptz: true),
-                    rig.Request("POST", "/meldefenptz", "{\"Preset\":3}", ptz: true)
+                    rig.Request("POST", "/meldefenptz", "{\"Preset\":3}", ptz: true),
+                    rig.Request("POST", "/meldefenptz", "{\"Name\":\"Z\u00fcrich\"}", ptz: true)
                 }, rig.Received);
             }
         }
