@@ -236,10 +236,9 @@ namespace MeldeFen
                         CrestronConsole.PrintLine("Checking connectTo return value");
                         if (UpdateSource != null)
                         {
-                            // An empty JSON object falls back to LastDevice. It is set to "" in
-                            // the constructor and never reassigned in this class, so an empty
-                            // reply reports an empty source name.
-                            string device = (json.Count > 0) ? (string)json["sourceName"] : LastDevice;
+                            // An empty JSON object falls back to LastDevice, the source name of
+                            // the last reply that carried one ("" before any).
+                            string device = (json.Count > 0) ? (LastDevice = (string)json["sourceName"]) : LastDevice;
                             UpdateSource(new SourceEventArgs(instance, device));
                         }
 
