@@ -41,13 +41,13 @@ namespace MeldeFen
             // Preset numbers go out as text labels, so preset 3 is sent as {"Preset":"Preset-3"}.
             var data = new PresetData { Preset = string.Format("Preset-{0}", preset) };
             // The response is discarded, so save and recall are never passed to Parse.
-            var resp = Transport.SendCommand("save", JsonConvert.SerializeObject(data));
+            Transport.SendCommand("save", JsonConvert.SerializeObject(data));
         }
 
         public void RecallPreset(ushort preset)
         {
             var data = new PresetData { Preset = string.Format("Preset-{0}", preset) };
-            var resp = Transport.SendCommand("recall", JsonConvert.SerializeObject(data));
+            Transport.SendCommand("recall", JsonConvert.SerializeObject(data));
         }
 
         private class PresetData

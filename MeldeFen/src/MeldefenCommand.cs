@@ -21,7 +21,7 @@ namespace MeldeFen
             var builder = new StringBuilder();
             builder.Append(string.Format("POST /{0} HTTP/1.1\r\n", endpoint));
             builder.Append(string.Format("Host: {0}:{1}\r\n", host, port));
-            builder.Append(string.Format("Content-Type: application/json\r\n"));
+            builder.Append("Content-Type: application/json\r\n");
             // The blank line after this header ends the headers; the body must follow right after
             // it.
             builder.Append(string.Format("Content-Length: {0}\r\n\r\n", Encoding.UTF8.GetByteCount(body)));

@@ -178,8 +178,8 @@ namespace MeldeFen
                         {
                             // An empty reply object falls back to the last name given to
                             // Select or NameSelect.
-                            string addr = resp.Count > 0 ? (string)resp["sourceName"] : LastDevice;
-                            UpdateSource(new SourceEventArgs(instance, addr));
+                            string sourceName = resp.Count > 0 ? (string)resp["sourceName"] : LastDevice;
+                            UpdateSource(new SourceEventArgs(instance, sourceName));
                         }
 
                         break;

@@ -127,15 +127,13 @@ namespace MeldeFen
         {
             IEnumerable<string> allKeys = ValidIntKeys.Concat(ValidStringKeys);
 
-            bool allKeysPresentAndNoExtra = false;
             // The check only requires every valid key to be present. The setters accept valid keys
-            // only, so no extra keys can appear; the name also claims "no extra", but that is
-            // never tested.
-            allKeysPresentAndNoExtra = allKeys.All(key => _encoderData.ContainsKey(key));
+            // only, so no extra keys can appear.
+            bool allKeysPresent = allKeys.All(key => _encoderData.ContainsKey(key));
 
-            CrestronConsole.PrintLine("COMPLETE: {0}", allKeysPresentAndNoExtra);
+            CrestronConsole.PrintLine("COMPLETE: {0}", allKeysPresent);
 
-            if (allKeysPresentAndNoExtra != true)
+            if (!allKeysPresent)
             {
                 CrestronConsole.PrintLine("Data is missing, not sending encoder config");
 
@@ -277,9 +275,9 @@ namespace MeldeFen
                             break;
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                CrestronConsole.PrintLine("ERROR: {0}\nTRACE: {1}", ex2.Message, ex2.StackTrace);
+                CrestronConsole.PrintLine("ERROR: {0}\nTRACE: {1}", ex.Message, ex.StackTrace);
             }
 
         }

@@ -147,11 +147,9 @@ namespace MeldeFen
             // try to receive
             try
             {
-                int bytes_out = 0;
-
                 // This blocks until data arrives and reads only one chunk, so a longer reply is
                 // cut off at the buffer size.
-                bytes_out = client.ReceiveData();
+                int bytes_out = client.ReceiveData();
                 CrestronConsole.PrintLine("BYTES: {0}", bytes_out);
 
                 var resp = System.Text.Encoding.ASCII.GetString(client.IncomingDataBuffer, 0, bytes_out);

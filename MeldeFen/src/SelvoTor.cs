@@ -56,15 +56,15 @@ namespace MeldeFen
             Decoder.SetMode(instance, mode);
         }
 
-        public void SetInt(string instance, ushort value)
+        public void SetInt(string key, ushort value)
         {
             CrestronConsole.PrintLine("SetInt: {0}", value);
-            Encoder.SetIntValue(instance, value);
+            Encoder.SetIntValue(key, value);
         }
 
-        public void SetString(string instance, string value)
+        public void SetString(string key, string value)
         {
-            Encoder.SetStringValue(instance, value);
+            Encoder.SetStringValue(key, value);
         }
 
         public void EncoderInit()
