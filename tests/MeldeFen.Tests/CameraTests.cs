@@ -12,7 +12,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void C1_Enable()
+        public void EnableRaisesEnabledAndReleaseLowersIt()
         {
             using (var rig = Camera())
             {
@@ -24,7 +24,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void C2_PanTiltMovesOnPushAndStopsAfterRelease()
+        public void PanTiltMovesOnPushAndStopsAfterRelease()
         {
             using (var rig = Camera())
             {
@@ -43,7 +43,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void C3_ZoomMovesOnPushAndStopsLater()
+        public void ZoomMovesOnPushAndStopsLater()
         {
             using (var rig = Camera())
             {
@@ -72,7 +72,7 @@ namespace MeldeFen.Tests
         [InlineData("HUE_PHASE 200", "/meldefencmsetup", "{\"HuePhase\":200}", false)]
         [InlineData("CYAN_GAIN 20", "/meldefencmsetup", "{\"CyanGain\":20}", false)]
         [InlineData("GREEN_HUE 30", "/meldefencmsetup", "{\"GreenHue\":30}", false)]
-        public void C4_to_C10_EachSettingReachesItsEndpoint(string line, string path, string body, bool ptz)
+        public void EachSettingReachesItsEndpoint(string line, string path, string body, bool ptz)
         {
             using (var rig = Camera())
             {
@@ -82,7 +82,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void C9_C10_ValuesJustInsideARangeAreSentAndJustOutsideOnlyLogged()
+        public void ValuesJustInsideARangeAreSentAndJustOutsideOnlyLogged()
         {
             var cases = new[]
             {
@@ -111,7 +111,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void C9_GainLevelFollowsTheLastAcceptedGainLimit()
+        public void GainLevelFollowsTheLastAcceptedGainLimit()
         {
             using (var rig = Camera())
             {
@@ -124,7 +124,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void C11_PresetsAreSavedAndRecalledAndTheFeedbackFollows()
+        public void PresetsAreSavedAndRecalledAndTheFeedbackFollows()
         {
             using (var rig = Camera())
             {
@@ -144,7 +144,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void C12_DynamicAndFreedIpRetargetAndEmptyGoesBack()
+        public void DynamicAndFreedIpRetargetAndEmptyGoesBack()
         {
             using (var rig = Camera())
             {

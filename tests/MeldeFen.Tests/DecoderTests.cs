@@ -12,7 +12,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void D1_EnableShowsCurrentSourceAndList()
+        public void EnableShowsCurrentSourceAndList()
         {
             using (var rig = Decoder())
             {
@@ -29,7 +29,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void D2_GetListFollowsTheDevice()
+        public void GetListFollowsTheDevice()
         {
             using (var rig = Decoder())
             {
@@ -45,7 +45,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void D3_SearchFiltersCaseSensitivelyAndBlanksTheRowsAfter()
+        public void SearchFiltersCaseSensitivelyAndBlanksTheRowsAfter()
         {
             using (var rig = Decoder())
             {
@@ -65,7 +65,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void D4_SelectionConnectsToTheShownRow()
+        public void SelectionConnectsToTheShownRow()
         {
             using (var rig = Decoder())
             {
@@ -81,7 +81,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void D5_NameSelectConnectsByName()
+        public void NameSelectConnectsByName()
         {
             using (var rig = Decoder())
             {
@@ -92,7 +92,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void D6_OperationMode()
+        public void SetEncodeAndSetDecodeSwitchTheOperationMode()
         {
             using (var rig = Decoder())
             {
@@ -103,7 +103,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void D7_DeviceCommands()
+        public void DeviceCommandsReachTheirEndpoints()
         {
             using (var rig = Decoder())
             {

@@ -11,7 +11,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void E1_EnableShowsTheDeviceSettings()
+        public void EnableShowsTheDeviceSettings()
         {
             using (var rig = Encoder())
             using (var other = Encoder())
@@ -37,7 +37,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void E2_SettingsAreSentWholeAndTheFeedbackFollows()
+        public void SettingsAreSentWholeAndTheFeedbackFollows()
         {
             using (var rig = Encoder())
             {

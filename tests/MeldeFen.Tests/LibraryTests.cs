@@ -8,7 +8,7 @@ namespace MeldeFen.Tests
     public class LibraryTests
     {
         [Fact]
-        public void L1_SelvoTorPtzExtras()
+        public void SelvoTorPtzExtrasReachTheirEndpoints()
         {
             using (var rig = new Rig("Lib"))
             {
@@ -33,7 +33,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void L2_SendTcpPostsEachMessageOnItsOwnConnectionInOrder()
+        public void SendTcpPostsEachMessageOnItsOwnConnectionInOrder()
         {
             using (var rig = new Rig("Lib"))
             {
@@ -59,7 +59,7 @@ namespace MeldeFen.Tests
         }
 
         [Fact]
-        public void L3_SendCommandWithAPortReachesThatPort()
+        public void SendCommandWithAPortReachesThatPort()
         {
             using (var rig = new Rig("Lib"))
             {
